@@ -227,6 +227,16 @@ namespace CYNOTEC.Controls.JalroTec
         }
 
         /// <summary>
+        /// Lay the pins out again at the next paint
+        /// </summary>
+        /// <param name="e">EventArgs</param>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            _locationInitialized = false;
+            base.OnSizeChanged(e);
+        }
+
+        /// <summary>
         /// Draw connector base
         /// </summary>
         /// <param name="graphics">Graphic object</param>
@@ -269,8 +279,8 @@ namespace CYNOTEC.Controls.JalroTec
         /// <param name="rect">Pin rectangle</param>
         private void SetPinsLocation(ref Rectangle rect)
         {
-            // Pin positions come from the rectangle of the first paint only. Later size changes
-            // move the shape but not the pins, because this flag keeps the first layout.
+            // Pin positions come from the first paint after each size change; OnSizeChanged
+            // clears this flag.
             if (_locationInitialized)
             {
                 return;

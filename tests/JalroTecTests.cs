@@ -45,6 +45,12 @@ public class JalroTecTests
         Assert.True(HasColor(bitmap, Color.MintCream, 30, 200));
         Assert.True(HasColor(bitmap, Color.DimGray, 73, 62));
         Assert.True(HasColor(bitmap, Color.Red, 44, 77));
+
+        // Resized after the first paint, the pins follow the new connector area.
+        connector.Size = new Size(200, 390);
+        bitmap = Paint(connector);
+        Assert.True(HasColor(bitmap, Color.DimGray, 103, 62));
+        Assert.True(HasColor(bitmap, Color.MintCream, 73, 62));
     }
 
     [Fact]
