@@ -409,7 +409,7 @@ namespace CYNOTEC.Controls.JalroTec
 
             // The pin rectangle is fixed at the same 18 x 22 as the on-screen pins. Only its
             // position changes in the loop.
-            XRect rectPdf = new XRect(pinColumn1X, pinY, 18, 22);
+            XRect rectPdf = new XRect(pinColumn1X, pinY, _pinsWidth, _pinsHeight);
 
             for (int i = 0; i < _pinCount; i++)
             {
