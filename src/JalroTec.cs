@@ -258,8 +258,8 @@ namespace CYNOTEC.Controls.JalroTec
 
             // The inset is 15 on the left and top but 18 on the right and bottom, because 33 is
             // taken from each size.
-            int diff = 15; //between picture and panel
-            Rectangle connRect = new Rectangle(diff, diff, rect.Width - (diff * 2 + 3), rect.Height - (diff * 2 + 3));
+            int inset = 15; //between picture and panel
+            Rectangle connRect = new Rectangle(inset, inset, rect.Width - (inset * 2 + 3), rect.Height - (inset * 2 + 3));
 
             // Positions must be set before the pins are drawn below.
             SetPinsLocation(ref connRect);
@@ -294,19 +294,19 @@ namespace CYNOTEC.Controls.JalroTec
             // The columns sit either side of the centre, about ten units apart. For a 140-wide
             // control the area is 107 wide from x = 15, giving a left column at 44 and a right
             // column at 73.
-            int diff = (int)Math.Ceiling(pinWidth / 2.0);
-            int pinColumn2X = rect.Left + (rect.Width - diff) / 2 - pinWidth;
-            int pinColumn1X = rect.Left + (rect.Width + diff) / 2;
+            int columnGap = (int)Math.Ceiling(pinWidth / 2.0);
+            int pinColumn2X = rect.Left + (rect.Width - columnGap) / 2 - pinWidth;
+            int pinColumn1X = rect.Left + (rect.Width + columnGap) / 2;
 
-            int diff2 = (int)Math.Ceiling(pinHeight / 4.0);
+            int rowGap = (int)Math.Ceiling(pinHeight / 4.0);
             // Vertical centring assumes ten rows of 23 with nine gaps of 6, which is 284. For a
             // 390-high control the area is 357 high, so the first pin is at 15 + (357 - 284) / 2 =
             // 51.
-            int pinVert1Abs = (rect.Height - (pinHeight * 10 + diff2 * 9)) / 2;
-            int pinY = rect.Y + pinVert1Abs;
+            int firstPinOffset = (rect.Height - (pinHeight * 10 + rowGap * 9)) / 2;
+            int pinY = rect.Y + firstPinOffset;
             // Integer division truncates toward zero, so the step is 23 + (-17 / 2) = 15. Pins in
             // the same column are 30 apart, and the last pin starts at 51 + 18 * 15 = 321.
-            int pinVertSpac = pinHeight + (diff2 - pinHeight) / 2;
+            int pinVerticalSpacing = pinHeight + (rowGap - pinHeight) / 2;
 
             // Even indices land in the right column and odd indices in the left, which gives ten
             // pins on the right and nine on the left.
@@ -319,7 +319,7 @@ namespace CYNOTEC.Controls.JalroTec
                 int tmpPinColumnX2 = pinColumn1X;
                 pinColumn1X = pinColumn2X;
                 pinColumn2X = tmpPinColumnX2;
-                pinY += pinVertSpac;
+                pinY += pinVerticalSpacing;
             }
 
             _locationInitialized = true;
@@ -395,17 +395,17 @@ namespace CYNOTEC.Controls.JalroTec
             int pinWidth = 19;
 
             // For 110-wide bounds the columns start at Left + 31 and Left + 60.
-            double diff = Math.Ceiling(pinWidth / 2.0);
-            double pinColumn2X = boundsRect.Left + (boundsRect.Width - diff) / 2 - pinWidth;
-            double pinColumn1X = boundsRect.Left + (boundsRect.Width + diff) / 2;
+            double columnGap = Math.Ceiling(pinWidth / 2.0);
+            double pinColumn2X = boundsRect.Left + (boundsRect.Width - columnGap) / 2 - pinWidth;
+            double pinColumn1X = boundsRect.Left + (boundsRect.Width + columnGap) / 2;
 
             // This uses height / 2 where the screen layout uses height / 4. For the 110 x 360
             // bounds the first pin is at (360 - 338) / 2 = 11 and the step is 23 + (12 - 23) / 2 =
             // 17.5.
-            double diff2 = Math.Ceiling(pinHeight / 2.0);
-            double pinVert1Abs = (boundsRect.Height - (pinHeight * 10 + diff2 * 9)) / 2;
-            double pinY = boundsRect.Y + pinVert1Abs;
-            double pinVertSpac = pinHeight + (diff2 - pinHeight) / 2;
+            double rowGap = Math.Ceiling(pinHeight / 2.0);
+            double firstPinOffset = (boundsRect.Height - (pinHeight * 10 + rowGap * 9)) / 2;
+            double pinY = boundsRect.Y + firstPinOffset;
+            double pinVerticalSpacing = pinHeight + (rowGap - pinHeight) / 2;
 
             // The pin rectangle is fixed at the same 18 x 22 as the on-screen pins. Only its
             // position changes in the loop.
@@ -419,7 +419,7 @@ namespace CYNOTEC.Controls.JalroTec
                 double tmpPinColumnX2 = pinColumn1X;
                 pinColumn1X = pinColumn2X;
                 pinColumn2X = tmpPinColumnX2;
-                pinY += pinVertSpac;
+                pinY += pinVerticalSpacing;
                 // The rectangle takes the new position only after the swap, so the next pin goes
                 // in the other column.
                 rectPdf.X = pinColumn1X;
